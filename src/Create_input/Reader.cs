@@ -25,7 +25,7 @@ namespace Create_input
             var d = new System.Globalization.CultureInfo("en-US");
             var result = "#StartTask(Задача 1)\n" +
                      "PhysicsPath = \"" + PhysicsPath + "\"\n" +
-                     "MCNPFilePath = \"" + OutputPath + "\\" + McnpName + "\"\n" +
+                     "MCNPFilePath = \"" + Path.Combine(OutputPath, McnpName) + "\"\n" +
                      "SaveResPath = \"" + SaveResPath + "\"\n" +
                      "Method = \"Ia\"\n" +
                      "Comment = \"\"\n" +
@@ -69,7 +69,7 @@ namespace Create_input
                      "#EndTask\n" +
                      "\n" +
                      "\u001A";
-            File.WriteAllLines(OutputPath + "\\\\" + FileName, result.Split('\n'), Encoding.UTF8);
+            File.WriteAllLines(Path.Combine(OutputPath, FileName), result.Split('\n'), Encoding.UTF8);
             File.Delete(Path.Combine(OutputPath, "Done"));
             File.Delete(Path.Combine(OutputPath, "Output"));
             File.Delete(Path.Combine(OutputPath, "Cleaned"));
