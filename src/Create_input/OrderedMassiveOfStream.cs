@@ -55,11 +55,11 @@ namespace Create_input
             {
                 if (reaction_cell == 0)
                 {
-                    result293 += file.Replace("Stream_", "cell (").Replace(fileEnding, "").Replace(".", ")").Replace(input293+Path.DirectorySeparatorChar, "") + "\n";
+                    result293 += Path.GetFileName(file).Replace("Stream_", "cell (").Replace(fileEnding, "").Replace(".", ")") + "\n";
                 }
                 else
                 {
-                    result293 += file.Replace("Stream_", "cell  ").Replace(fileEnding, "").Replace(".", "").Replace(input293+Path.DirectorySeparatorChar, "") + "\n";
+                    result293 += Path.GetFileName(file).Replace("Stream_", "cell  ").Replace(fileEnding, "").Replace(".", "") + "\n";
                 }
                 
             }

@@ -48,7 +48,7 @@ namespace Create_input
                 a = a*b;
                 data = a.ToString("#.00000E-00", d);
                 var phI = "Phi = \"" + data + ";0\"";
-                var sigmasPath = path.Replace("Stream", "Cell").Replace(" ", "_").Replace("fidat", "dat");
+                var sigmasPath = Path.Combine(Path.GetDirectoryName(path), Path.GetFileName(path).Replace("Stream", "Cell").Replace(" ", "_").Replace("fidat", "dat"));
                 var matbody = ("material = \"Материал_" + numMat + "\"\n" + "{\n" +
                        "ReactorPath = \"" + ReactorPath + "\"\n" +
                        phI + "\n" +

@@ -19,11 +19,14 @@ namespace Create_input.Tests
             File.WriteAllText(path, "head\nhead\n  " + spectrum + "\n");
         }
 
-        [Fact]
-        public void MainWritesOneMaterialPerListedCellInOutputOrder()
+        [Theory]
+        [InlineData("in")]
+        [InlineData("in/")]
+        [InlineData("Stream_ fidat.1")]
+        public void MainWritesOneMaterialPerListedCellInOutputOrder(string inputFolder)
         {
             var root = NewFolder();
-            var input = Path.Combine(root, "in");
+            var input = Path.Combine(root, inputFolder);
             var outFolder = Path.Combine(root, "out");
             Directory.CreateDirectory(input);
             Directory.CreateDirectory(outFolder);
@@ -55,20 +58,24 @@ namespace Create_input.Tests
             Assert.NotEqual(0, Program.Main(new[] { "in" }));
         }
 
-        [Fact]
-        public void LatticeCellsComeBackInOutputOrder()
+        [Theory]
+        [InlineData("in")]
+        [InlineData("Stream_ fidat.1")]
+        public void LatticeCellsComeBackInOutputOrder(string inputFolder)
         {
             var root = NewFolder();
+            var input = Path.Combine(root, inputFolder);
+            Directory.CreateDirectory(input);
             var first = "101<102[ 0  0  0]<103<104<105";
             var second = "101<102[ 1  2  0]<103<104<105";
             var mcnp = Path.Combine(root, "mcnp.o");
             File.WriteAllLines(mcnp, new[] { "c mat reaction rates", " cell (" + first + ")  tally", " cell (" + second + ")  tally", " cell (" + first + ")  tally", "c end mat reaction rates" });
-            WriteStream(Path.Combine(root, "Stream_" + second + ".fidat"), "1.00000E+14");
-            WriteStream(Path.Combine(root, "Stream_" + first + ".fidat"), "1.00000E+14");
+            WriteStream(Path.Combine(input, "Stream_" + second + ".fidat"), "1.00000E+14");
+            WriteStream(Path.Combine(input, "Stream_" + first + ".fidat"), "1.00000E+14");
 
-            var ordered = new OrderedMassiveOfStream(mcnp, root, "fidat", root);
+            var ordered = new OrderedMassiveOfStream(mcnp, input, "fidat", root);
 
-            Assert.Equal(Path.Combine(root, "Stream_" + first + ".fidat") + "\n" + Path.Combine(root, "Stream_" + second + ".fidat") + "\n", ordered.NumberOfMaterialsFor293);
+            Assert.Equal(Path.Combine(input, "Stream_" + first + ".fidat") + "\n" + Path.Combine(input, "Stream_" + second + ".fidat") + "\n", ordered.NumberOfMaterialsFor293);
             Directory.Delete(root, true);
         }
     }
