@@ -1,12 +1,11 @@
 using System;
 using System.IO;
-using System.Linq;
 
 namespace Create_input
 {
     public class OrderedMassiveOfStream
     {
-        public string NumberOfMaterialsFor293
+        public string StreamFilesFor293
         {
             get;
             private set;
@@ -16,20 +15,20 @@ namespace Create_input
         {
             string[] outputFileLines = File.ReadAllLines(output293);
             string output = "";
-            var startMat = true;
-            var reallyResult = Path.Combine(result, "Output");
+            var outsideMat = true;
+            var outputFile = Path.Combine(result, "Output");
             int reaction_cell = 0;
             foreach (var line in outputFileLines)
             {
                 if (line.ToUpper().Contains("c mat reaction rates".ToUpper()))
                 {
-                    startMat = false;
+                    outsideMat = false;
                 }
                 if (line.ToUpper().Contains("c end mat reaction rates".ToUpper()))
                 {
-                    startMat = true;
+                    outsideMat = true;
                 }
-                if ((!startMat)&&(line.Contains("cell (")))
+                if ((!outsideMat)&&(line.Contains("cell (")))
                 {
                     reaction_cell = 0;
                     if (!output.Contains(line.Substring(line.IndexOf("cell (", StringComparison.Ordinal), 36)))
@@ -38,7 +37,7 @@ namespace Create_input
                     }
                 }
 
-                if ((!startMat)&&(line.Contains("cell  ")))
+                if ((!outsideMat)&&(line.Contains("cell  ")))
                 {
                     reaction_cell = 1;
                     if (!output.Contains(line.Substring(line.IndexOf("cell  ", StringComparison.Ordinal), 36))&&(!output.Contains(line.Substring(line.IndexOf("cell  ", StringComparison.Ordinal), 36).Trim()+"\n")))
@@ -47,7 +46,7 @@ namespace Create_input
                     }
                 }
             }
-            File.WriteAllText(reallyResult, output);
+            File.WriteAllText(outputFile, output);
             var files = Directory.GetFiles(input293, "*." + fileEnding);
             var result293 = "";
             var cleaned = Path.Combine(result, "Cleaned");
@@ -64,22 +63,22 @@ namespace Create_input
                 
             }
             File.WriteAllText(cleaned, result293);
-            var FileFormOutput = File.ReadAllLines(reallyResult);
-            var FileFromInputList = File.ReadAllLines(cleaned);
+            var fileFromOutput = File.ReadAllLines(outputFile);
+            var fileFromInputList = File.ReadAllLines(cleaned);
             var fileResult = "";
-            foreach (var line in FileFormOutput)
+            foreach (var line in fileFromOutput)
             {
-                int mat = 0;
-                foreach (var cell in FileFromInputList)
+                int fileIndex = 0;
+                foreach (var cell in fileFromInputList)
                 {
                     if ((line==cell)&&(!fileResult.Contains(line)))
                     {
-                        fileResult += files[mat] + "\n";
+                        fileResult += files[fileIndex] + "\n";
                     }
-                    mat++;
+                    fileIndex++;
                 }
             }
-            NumberOfMaterialsFor293 = fileResult;
+            StreamFilesFor293 = fileResult;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Create_input
 
             var orderedMassiveOfStream = new OrderedMassiveOfStream(Output, InputPath, FileEnding, OutputPath);
             var fileStIn = Path.Combine(OutputPath, "Done");
-            File.WriteAllText(fileStIn, orderedMassiveOfStream.NumberOfMaterialsFor293);
+            File.WriteAllText(fileStIn, orderedMassiveOfStream.StreamFilesFor293);
             var stIn = File.ReadAllLines(Path.Combine(OutputPath, "Done"));
             int numMat = 1;
             foreach (var path in stIn)

@@ -75,7 +75,7 @@ namespace Create_input.Tests
 
             var ordered = new OrderedMassiveOfStream(mcnp, input, "fidat", root);
 
-            Assert.Equal(Path.Combine(input, "Stream_" + first + ".fidat") + "\n" + Path.Combine(input, "Stream_" + second + ".fidat") + "\n", ordered.NumberOfMaterialsFor293);
+            Assert.Equal(Path.Combine(input, "Stream_" + first + ".fidat") + "\n" + Path.Combine(input, "Stream_" + second + ".fidat") + "\n", ordered.StreamFilesFor293);
             Directory.Delete(root, true);
         }
     }
