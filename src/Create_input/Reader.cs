@@ -22,7 +22,7 @@ namespace Create_input
 
         public static bool CreateFile()
         {
-            var d = new System.Globalization.CultureInfo("en-US");
+            var culture = new System.Globalization.CultureInfo("en-US");
             var result = "#StartTask(Задача 1)\n" +
                      "PhysicsPath = \"" + PhysicsPath + "\"\n" +
                      "MCNPFilePath = \"" + Path.Combine(OutputPath, McnpName) + "\"\n" +
@@ -43,15 +43,15 @@ namespace Create_input
                 data = data.Replace(' ', ';');
                 var phi = "phi = \"" + data + "\"";
                 data = data.Remove(11, data.Length - 11);
-                var a = Convert.ToDouble(data, d);
-                var b = Convert.ToDouble(MultKoef, d);
-                a = a*b;
-                data = a.ToString("#.00000E-00", d);
-                var phI = "Phi = \"" + data + ";0\"";
+                var flux = Convert.ToDouble(data, culture);
+                var multiplier = Convert.ToDouble(MultKoef, culture);
+                flux = flux*multiplier;
+                data = flux.ToString("#.00000E-00", culture);
+                var totalPhi = "Phi = \"" + data + ";0\"";
                 var sigmasPath = Path.Combine(Path.GetDirectoryName(path), Path.GetFileName(path).Replace("Stream", "Cell").Replace(" ", "_").Replace("fidat", "dat"));
                 var matbody = ("material = \"Материал_" + numMat + "\"\n" + "{\n" +
                        "ReactorPath = \"" + ReactorPath + "\"\n" +
-                       phI + "\n" +
+                       totalPhi + "\n" +
                        phi + "\n" +
                        "PhiFilePath = \"\"\n" +
                        "InitValuesPath = \"" + InitValuesPath + "\"\n" +
